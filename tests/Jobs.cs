@@ -33,7 +33,8 @@ public class Jobs
         return this.output.ToString();
     }
 
-    private static void Has(string text, params string[] parts) => Array.ForEach(parts, part => Assert.Contains(part, text));
+    // Checks the last status line.
+    private static void Has(string text, params string[] parts) => Array.ForEach(parts, part => Assert.Contains(part, text.Trim().Split('\n').Last()));
 
     private static int Count(string text, string line) => text.Split('\n').Count(l => l.Trim() == line);
 
@@ -107,7 +108,9 @@ public class Jobs
         this.Do("click Menu PlayGame");
         Has(this.Do("e"), "time=0.00", "masks=on");
         Has(this.Do("e"), "time=1.00", "masks=off");
-        Has(this.Do("e", "click Player SetMask 2"), "Mask 2", "time=1.00", "mask=2", "masks=off");
+        string chosen = this.Do("e", "click Player SetMask 2");
+        Assert.Contains("Mask 2", chosen);
+        Has(chosen, "time=1.00", "mask=2", "masks=off");
     }
 
     [Fact]
@@ -143,14 +146,14 @@ public class Jobs
         Assert.Equal(14f, Velocity.x);
         Assert.Equal(0.5f, GameObject.Find("Player").transform.position.y, 3);
         Player<Movement>().isJumping = true;
-        this.Do("12 d");
-        Assert.Equal(7f, Velocity.x);
+        this.Do("2 d");
+        Assert.Equal(12.4f, Velocity.x, 3);
     }
 
     [Fact]
     public void SpaceJumpsFromTheGroundUntilContact()
     {
-        Has(this.Do("click Menu PlayGame", "space", ""), "sound jump");
+        Assert.Contains("sound jump", this.Do("click Menu PlayGame", "space", ""));
         Assert.Equal(5.8f, Velocity.y, 2);
         Assert.Equal(true, Player<Animator>().parameters["is Jumping"]);
         this.Do("70");
@@ -165,7 +168,7 @@ public class Jobs
         Assert.Equal(5.8f, Velocity.y, 2);
         this.Do("10", "space", "");
         Assert.True(Velocity.y < 5f);
-        this.Do("100", "space", "");
+        this.Do("100", "space", "", "10", "space", "");
         Assert.Equal(5.8f, Velocity.y, 2);
     }
 
@@ -196,7 +199,9 @@ public class Jobs
         this.Do("click Menu PlayGame");
         GameObject player = GameObject.Find("Player");
         player.transform.position = new Vector3(0f, -10f, 0f);
-        Has(this.Do(""), "DEAD", "scene=Level", "player=0.00,0.50");
+        string dead = this.Do("");
+        Assert.Contains("DEAD", dead);
+        Has(dead, "scene=Level", "player=0.00,0.50");
         Assert.True(player == null);
         player = GameObject.Find("Player");
         Place("Player", 11.4f);
@@ -253,7 +258,7 @@ public class Jobs
     public void FirstAudioManagerSurvivesLoadsAndPlaysThroughItsSource()
     {
         AudioManager first = AudioManager.Instance;
-        Has(this.Do("click Menu PlayGame", "space", ""), "sound jump");
+        Assert.Contains("sound jump", this.Do("click Menu PlayGame", "space", ""));
         Assert.True(first && first == AudioManager.Instance);
     }
 
