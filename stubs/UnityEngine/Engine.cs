@@ -84,10 +84,10 @@ public sealed class GameObject : Object
         (component as MonoBehaviour)?.Call("Awake");
         return component;
     }
-    // (host) Calls the method on each script of an active object, as a button click does.
+    // (host) Calls the method on each script of a live, active object, as a button click does.
     public void SendMessage(string methodName, object value = null)
     {
-        if (!this.activeInHierarchy)
+        if (this.gone || !this.activeInHierarchy)
         {
             return;
         }
