@@ -241,9 +241,13 @@ public class Rigidbody2D : Component
         List<Collider2D> colliders = GameObject.all.Where(g => g.activeInHierarchy && !g.gone).Select(g => g.GetComponent<Collider2D>()).Where(c => c != null).ToList();
         var touching = new HashSet<(Rigidbody2D, Collider2D)>();
         var overlapping = new HashSet<(Collider2D, Collider2D)>();
-        foreach (Collider2D body in colliders.Where(c => c.GetComponent<Rigidbody2D>() != null))
+        foreach (Collider2D body in colliders)
         {
             Rigidbody2D rb = body.GetComponent<Rigidbody2D>();
+            if (rb == null)
+            {
+                continue;
+            }
             rb.linearVelocity.y -= 9.81f * rb.gravityScale * dt;
             rb.transform.position += new Vector3(rb.linearVelocity.x * dt, rb.linearVelocity.y * dt, 0f);
             foreach (Collider2D other in colliders.Where(c => c.gameObject != body.gameObject))
