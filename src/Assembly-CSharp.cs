@@ -247,6 +247,11 @@ public class PlayerMenu : UnityEngine.MonoBehaviour
         this.pauseMenu.SetActive(false);
         this.maskMenu.SetActive(false);
     }
+    private void OnDestroy()
+    {
+        this.mainMenuAction.Dispose();
+        this.maskMenuAction.Dispose();
+    }
     private void Update()
     {
         // Build index 0 has no pause or mask menu.
@@ -453,6 +458,7 @@ public class Movement : UnityEngine.MonoBehaviour
             this.isJumping = true;
             this.m_rb2d.linearVelocity = new UnityEngine.Vector2(this.m_rb2d.linearVelocity.x, this._jumpVelocity);
             this.double_jump_amount--;
+            this._lastJumpPressedTime = -999f;
         }
         // A buffered press jumps only while grounded and without mask 2. Setting the press time to
         // -999 stops the same press from firing again on later fixed steps inside the 0.1 s

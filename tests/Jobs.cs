@@ -170,6 +170,9 @@ public class Jobs
         Assert.True(Velocity.y < 5f);
         this.Do("100", "space", "", "10", "space", "");
         Assert.Equal(5.8f, Velocity.y, 2);
+        this.Do("100", "click Player SetMask 0", "space", "10", "click Player SetMask 1");
+        Assert.Equal(1, Count(this.Do("space", "10"), "sound jump"));
+        Assert.Equal(1, Player<Movement>().double_jump_amount);
     }
 
     [Fact]

@@ -204,6 +204,8 @@ public static class Application
             Resume(c.owner, c.routine);
         }
         SceneManager.Apply();
+        // Scripts that have run hear OnDestroy as their objects go.
+        GameObject.all.Where(g => g.gone).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => s.started).ToList().ForEach(s => s.Call("OnDestroy"));
         GameObject.all.RemoveAll(g => g.gone);
         InputSystem.InputSystem.EndFrame();
     }

@@ -98,6 +98,7 @@ public class InputAction
         }
     }
     public void Enable() => this.enabled = true;
+    public void Dispose() => this.enabled = false;
     public bool WasPerformedThisFrame() => this.enabled && this.keys.Any(InputSystem.WentDown);
     // A 2D-vector composite reads -1, 0 or 1 on each axis from its held parts.
     public T ReadValue<T>() where T : struct => (T)(object)new Vector2(this.Axis("left", "right"), this.Axis("down", "up"));
