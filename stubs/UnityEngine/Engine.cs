@@ -328,7 +328,6 @@ public class AudioSource : Component
 public enum SpriteDrawMode
 {
     Simple,
-    Sliced,
     Tiled
 }
 

@@ -10,8 +10,7 @@ namespace UnityEngine.InputSystem;
 public enum InputActionType
 {
     Value,
-    Button,
-    PassThrough
+    Button
 }
 
 public static class InputSystem
