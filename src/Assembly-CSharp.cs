@@ -8,23 +8,23 @@ public class AudioManager : UnityEngine.MonoBehaviour
     public static AudioManager Instance { get; private set; }
     private void Start()
     {
-        UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)base.gameObject);
+        UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
     }
     private void Awake()
     {
         // Only the first instance survives scene loads, and later copies destroy themselves.
-        if ((UnityEngine.Object)AudioManager.Instance != (UnityEngine.Object)null && (UnityEngine.Object)AudioManager.Instance != (UnityEngine.Object)this)
+        if (AudioManager.Instance != null && AudioManager.Instance != this)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)base.gameObject);
+            UnityEngine.Object.Destroy(base.gameObject);
             return;
         }
         AudioManager.Instance = this;
-        UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)base.gameObject);
+        UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
     }
     public void PlayJump()
     {
         // A missing clip is skipped silently.
-        if ((UnityEngine.Object)this.jump == (UnityEngine.Object)null)
+        if (this.jump == null)
         {
             return;
         }
@@ -32,7 +32,7 @@ public class AudioManager : UnityEngine.MonoBehaviour
     }
     public void PlayStep()
     {
-        if ((UnityEngine.Object)this.step == (UnityEngine.Object)null)
+        if (this.step == null)
         {
             return;
         }
@@ -76,7 +76,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
         this.animator.SetFloat("speed", UnityEngine.Mathf.Abs(this.rb.linearVelocity.x));
         // After vision is lost, moveDirection keeps its last value, so the enemy keeps moving that
         // way.
-        if (this.playerInVision && (UnityEngine.Object)this.target != (UnityEngine.Object)null)
+        if (this.playerInVision && this.target != null)
         {
             UnityEngine.Vector2 normalized = (this.target.position - this.transform.position).normalized;
             this.moveDirection = normalized;
@@ -94,7 +94,7 @@ public class EnemyAI : UnityEngine.MonoBehaviour
     }
     private void FixedUpdate()
     {
-        if ((bool)(UnityEngine.Object)this.target)
+        if (this.target)
         {
             // Only the x of the direction is used, and vertical velocity is left to physics.
             this.rb.linearVelocity = new UnityEngine.Vector2(this.moveDirection.x * this.movespeed, this.rb.linearVelocity.y);
@@ -236,13 +236,13 @@ public class PlayerMenu : UnityEngine.MonoBehaviour
         UnityEngine.Time.timeScale = 1f;
         this.maskMenu.SetActive(false);
         this.playerMask = maskNum;
-        UnityEngine.Debug.Log((object)("Mask " + maskNum.ToString()));
+        UnityEngine.Debug.Log("Mask " + maskNum);
     }
     private void Start()
     {
-        this.mainMenuAction = new UnityEngine.InputSystem.InputAction("MainMenu", UnityEngine.InputSystem.InputActionType.Button, "/Keyboard/escape", (string)null, (string)null, (string)null);
+        this.mainMenuAction = new UnityEngine.InputSystem.InputAction("MainMenu", UnityEngine.InputSystem.InputActionType.Button, "/Keyboard/escape");
         this.mainMenuAction.Enable();
-        this.maskMenuAction = new UnityEngine.InputSystem.InputAction("MainMenu", UnityEngine.InputSystem.InputActionType.Button, "/Keyboard/e", (string)null, (string)null, (string)null);
+        this.maskMenuAction = new UnityEngine.InputSystem.InputAction("MainMenu", UnityEngine.InputSystem.InputActionType.Button, "/Keyboard/e");
         this.maskMenuAction.Enable();
         this.pauseMenu.SetActive(false);
         this.maskMenu.SetActive(false);
@@ -473,7 +473,7 @@ public class Movement : UnityEngine.MonoBehaviour
         // Falling to y -10 or below reloads the active scene.
         if (this.m_rb2d.transform.position.y <= -10f)
         {
-            UnityEngine.Debug.Log((object)"DEAD");
+            UnityEngine.Debug.Log("DEAD");
             this.RestartLevel();
         }
     }
@@ -577,7 +577,7 @@ public class simpleparalax : UnityEngine.MonoBehaviour
         UnityEngine.Sprite sprite = component.sprite;
         // The width in world units is pixels divided by pixels per unit, times the scale. A 1024
         // px texture at 100 ppu and scale 1 gives 10.24.
-        this.singleTextureWidth = (float)sprite.texture.width / sprite.pixelsPerUnit * this.transform.localScale.x;
+        this.singleTextureWidth = sprite.texture.width / sprite.pixelsPerUnit * this.transform.localScale.x;
     }
     private void Scroll()
     {

@@ -88,7 +88,7 @@ public class InputAction
     internal readonly Dictionary<string, string> parts = new Dictionary<string, string>();
     private bool enabled;
     public string name { get; }
-    public InputAction(string name = null, InputActionType type = InputActionType.Value, string binding = null, string interactions = null, string processors = null, string expectedControlType = null)
+    public InputAction(string name = null, InputActionType type = InputActionType.Value, string binding = null)
     {
         this.name = name;
         if (binding != null)
