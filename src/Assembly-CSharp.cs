@@ -51,8 +51,7 @@ public class cameracontroller : UnityEngine.MonoBehaviour
     private void Update()
     {
         // Only x follows the player. Height stays at 3 and z at -1.
-        UnityEngine.Vector3 position = new UnityEngine.Vector3(this.player.position.x, 3f, -1f);
-        this.transform.position = position;
+        this.transform.position = new UnityEngine.Vector3(this.player.position.x, 3f, -1f);
     }
     public cameracontroller()
     {
@@ -207,13 +206,11 @@ public class OptionsMenu : UnityEngine.MonoBehaviour
     private float sfxVolume;
     public void SetMusicVolume()
     {
-        float num = this.musicSlider.value;
-        this.musicMixer.SetFloat("Music", num);
+        this.musicMixer.SetFloat("Music", this.musicSlider.value);
     }
     public void SetSFXVolume()
     {
-        float num = this.sfxSlider.value;
-        this.musicMixer.SetFloat("SFX", num);
+        this.musicMixer.SetFloat("SFX", this.sfxSlider.value);
     }
     public OptionsMenu()
     {
@@ -397,8 +394,7 @@ public class Movement : UnityEngine.MonoBehaviour
                 }
             }
         }
-        UnityEngine.Vector2 vector = this.m_moveAction.ReadValue<UnityEngine.Vector2>();
-        this.moveX = vector.x;
+        this.moveX = this.m_moveAction.ReadValue<UnityEngine.Vector2>().x;
         this.flip();
         this.animator.SetFloat("speed", UnityEngine.Mathf.Abs(this.m_rb2d.linearVelocity.x));
         if (this.m_jumpAction.WasPerformedThisFrame())
@@ -581,8 +577,7 @@ public class simpleparalax : UnityEngine.MonoBehaviour
     }
     private void Scroll()
     {
-        float num = UnityEngine.Mathf.Lerp(this.previousSpeed, this.playerRb.linearVelocity.x, 0.2f);
-        this.previousSpeed = num;
+        this.previousSpeed = UnityEngine.Mathf.Lerp(this.previousSpeed, this.playerRb.linearVelocity.x, 0.2f);
         float num2 = this.playerRb.linearVelocity.x * this.parallaxMultiplier * UnityEngine.Time.deltaTime;
         this.transform.position += new UnityEngine.Vector3(num2, 0f, 0f);
     }
