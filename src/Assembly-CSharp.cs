@@ -413,7 +413,7 @@ public class Movement : UnityEngine.MonoBehaviour
     public int double_jump_amount = 2;
     private void FixedUpdate()
     {
-        float num = 1f;
+        float speedMultiplier = 1f;
         // While dashing, this step is skipped so the dash velocity is not overwritten. The fall
         // check and jumps are skipped with it.
         if (this.isDashing)
@@ -422,19 +422,19 @@ public class Movement : UnityEngine.MonoBehaviour
         }
         // Grounded here only means no jump since the last collision, because OnCollisionEnter2D
         // clears isJumping on contact with anything.
-        bool flag = !this.isJumping;
-        if (this.playerMenuScript.playerMask == 2 && flag)
+        bool isGrounded = !this.isJumping;
+        if (this.playerMenuScript.playerMask == 2 && isGrounded)
         {
             // Mask 2 doubles the target speed only on the ground, so the default 7 becomes 14.
-            num = 2f;
+            speedMultiplier = 2f;
         }
-        float num2 = this.moveX * this.m_moveSpeed * num;
-        float num3 = flag ? ((UnityEngine.Mathf.Abs(num2) > 0.01f) ? this.acceleration : this.deceleration) : ((UnityEngine.Mathf.Abs(num2) > 0.01f) ? this.airAcceleration : this.airDeceleration);
+        float targetSpeed = this.moveX * this.m_moveSpeed * speedMultiplier;
+        float accelerationRate = isGrounded ? ((UnityEngine.Mathf.Abs(targetSpeed) > 0.01f) ? this.acceleration : this.deceleration) : ((UnityEngine.Mathf.Abs(targetSpeed) > 0.01f) ? this.airAcceleration : this.airDeceleration);
         // The speed change per physics step is the rate times the fixed step. With a 0.02 s step,
         // ground acceleration 90 adds 1.8 per step, so going from rest to 7 takes four steps (0.08
         // s), while air acceleration 40 adds only 0.8 per step.
-        float num4 = UnityEngine.Mathf.MoveTowards(this.m_rb2d.linearVelocity.x, num2, num3 * UnityEngine.Time.fixedDeltaTime);
-        this.m_rb2d.linearVelocity = new UnityEngine.Vector2(num4, this.m_rb2d.linearVelocity.y);
+        float velocityX = UnityEngine.Mathf.MoveTowards(this.m_rb2d.linearVelocity.x, targetSpeed, accelerationRate * UnityEngine.Time.fixedDeltaTime);
+        this.m_rb2d.linearVelocity = new UnityEngine.Vector2(velocityX, this.m_rb2d.linearVelocity.y);
         if (this.moveX != 0f)
         {
             // Inside FixedUpdate Time.deltaTime reports the fixed step, so holding a direction
@@ -459,7 +459,7 @@ public class Movement : UnityEngine.MonoBehaviour
         // A buffered press jumps only while grounded and without mask 2. Setting the press time to
         // -999 stops the same press from firing again on later fixed steps inside the 0.1 s
         // window.
-        if (UnityEngine.Time.time - this._lastJumpPressedTime <= this._jumpBufferTime & flag && this.playerMenuScript.playerMask != 2)
+        if (UnityEngine.Time.time - this._lastJumpPressedTime <= this._jumpBufferTime && isGrounded && this.playerMenuScript.playerMask != 2)
         {
             AudioManager.Instance.PlayJump();
             this.isJumping = true;
@@ -505,12 +505,12 @@ public class Movement : UnityEngine.MonoBehaviour
         // With gravity at zero and vertical velocity set to zero, the dash stays level for
         // dashTime.
         this.m_rb2d.gravityScale = 0f;
-        float num = UnityEngine.Mathf.Sign(this.moveX);
-        if (num == 0f)
+        float direction = UnityEngine.Mathf.Sign(this.moveX);
+        if (direction == 0f)
         {
-            num = this.transform.localScale.x;
+            direction = this.transform.localScale.x;
         }
-        this.m_rb2d.linearVelocity = new UnityEngine.Vector2(num * this.dashSpeed, 0f);
+        this.m_rb2d.linearVelocity = new UnityEngine.Vector2(direction * this.dashSpeed, 0f);
         yield return new UnityEngine.WaitForSeconds(this.dashTime);
         this.isDashing = false;
         this.m_rb2d.gravityScale = originalGravity;
@@ -563,14 +563,14 @@ public class simpleparalax : UnityEngine.MonoBehaviour
     private float singleTextureWidth;
     private void Setuptexture()
     {
-        UnityEngine.SpriteRenderer component = this.GetComponent<UnityEngine.SpriteRenderer>();
-        if (component.drawMode == UnityEngine.SpriteDrawMode.Tiled)
+        UnityEngine.SpriteRenderer spriteRenderer = this.GetComponent<UnityEngine.SpriteRenderer>();
+        if (spriteRenderer.drawMode == UnityEngine.SpriteDrawMode.Tiled)
         {
             // For tiled sprites the drawn size, not the texture, sets the repeat width.
-            this.singleTextureWidth = component.size.x * this.transform.localScale.x;
+            this.singleTextureWidth = spriteRenderer.size.x * this.transform.localScale.x;
             return;
         }
-        UnityEngine.Sprite sprite = component.sprite;
+        UnityEngine.Sprite sprite = spriteRenderer.sprite;
         // The width in world units is pixels divided by pixels per unit, times the scale. A 1024
         // px texture at 100 ppu and scale 1 gives 10.24.
         this.singleTextureWidth = sprite.texture.width / sprite.pixelsPerUnit * this.transform.localScale.x;
@@ -578,8 +578,8 @@ public class simpleparalax : UnityEngine.MonoBehaviour
     private void Scroll()
     {
         this.previousSpeed = UnityEngine.Mathf.Lerp(this.previousSpeed, this.playerRb.linearVelocity.x, 0.2f);
-        float num2 = this.playerRb.linearVelocity.x * this.parallaxMultiplier * UnityEngine.Time.deltaTime;
-        this.transform.position += new UnityEngine.Vector3(num2, 0f, 0f);
+        float deltaX = this.playerRb.linearVelocity.x * this.parallaxMultiplier * UnityEngine.Time.deltaTime;
+        this.transform.position += new UnityEngine.Vector3(deltaX, 0f, 0f);
     }
     private void CheckReset()
     {
@@ -587,17 +587,17 @@ public class simpleparalax : UnityEngine.MonoBehaviour
         // texture width beyond startPos, the anchor jumps one whole width to keep the tiling
         // endless. With multiplier 0.5 and width 20, moving the camera from 0 to 42 gives 21,
         // which exceeds 10, so startPos becomes 20.
-        float num = this.cam.position.x * (1f - this.parallaxMultiplier);
-        float num2 = this.cam.position.x * this.parallaxMultiplier;
+        float relativeDistance = this.cam.position.x * (1f - this.parallaxMultiplier);
+        float layerOffset = this.cam.position.x * this.parallaxMultiplier;
         // The layer moves by multiplier times the camera x, so 0.5 makes it travel at half the
         // camera's speed.
-        this.transform.position = new UnityEngine.Vector3(this.startPos + num2, this.transform.position.y, this.transform.position.z);
-        if (num > this.startPos + this.singleTextureWidth / 2f)
+        this.transform.position = new UnityEngine.Vector3(this.startPos + layerOffset, this.transform.position.y, this.transform.position.z);
+        if (relativeDistance > this.startPos + this.singleTextureWidth / 2f)
         {
             this.startPos += this.singleTextureWidth;
             return;
         }
-        if (num < this.startPos - this.singleTextureWidth / 2f)
+        if (relativeDistance < this.startPos - this.singleTextureWidth / 2f)
         {
             this.startPos -= this.singleTextureWidth;
         }
