@@ -2,7 +2,7 @@ public class AudioManager : UnityEngine.MonoBehaviour
 {
     [UnityEngine.SerializeField]
     private UnityEngine.AudioSource sfxSource;
-    [UnityEngine.HeaderAttribute("------ Audio Clips ------")]
+    [UnityEngine.Header("------ Audio Clips ------")]
     public UnityEngine.AudioClip jump;
     public UnityEngine.AudioClip step;
     public static AudioManager Instance { get; private set; }
@@ -297,16 +297,16 @@ public class PlayerMenu : UnityEngine.MonoBehaviour
 [UnityEngine.RequireComponent(typeof(UnityEngine.Rigidbody2D))]
 public class Movement : UnityEngine.MonoBehaviour
 {
-    [UnityEngine.HeaderAttribute("References")]
+    [UnityEngine.Header("References")]
     private UnityEngine.Rigidbody2D m_rb2d;
     public bool isJumping;
     private float moveX;
-    [UnityEngine.HeaderAttribute("Movement settings")]
-    [UnityEngine.RangeAttribute(1f, 50f)]
+    [UnityEngine.Header("Movement settings")]
+    [UnityEngine.Range(1f, 50f)]
     [UnityEngine.SerializeField]
     private float m_moveSpeed = 7f;
     private float m_velocity;
-    [UnityEngine.HeaderAttribute("Jump settings")]
+    [UnityEngine.Header("Jump settings")]
     [UnityEngine.SerializeField]
     private float _jumpVelocity = 6f;
     private PlayerMenu playerMenuScript;
@@ -318,7 +318,7 @@ public class Movement : UnityEngine.MonoBehaviour
     /// </summary>
     private float _lastJumpPressedTime = -999f;
     private float stepTimer;
-    [UnityEngine.HeaderAttribute("Acceleration")]
+    [UnityEngine.Header("Acceleration")]
     [UnityEngine.SerializeField]
     private float acceleration = 90f;
     [UnityEngine.SerializeField]
@@ -327,7 +327,7 @@ public class Movement : UnityEngine.MonoBehaviour
     private float airAcceleration = 40f;
     [UnityEngine.SerializeField]
     private float airDeceleration = 30f;
-    [UnityEngine.HeaderAttribute("Dash Settings")]
+    [UnityEngine.Header("Dash Settings")]
     [UnityEngine.SerializeField]
     private float dashSpeed = 20f;
     [UnityEngine.SerializeField]
@@ -340,7 +340,7 @@ public class Movement : UnityEngine.MonoBehaviour
     private UnityEngine.InputSystem.InputAction m_jumpAction;
     public UnityEngine.Animator animator;
     private UnityEngine.InputSystem.InputAction m_dashAction;
-    [UnityEngine.HeaderAttribute("Masks for animations")]
+    [UnityEngine.Header("Masks for animations")]
     public UnityEngine.GameObject kiwimask;
     public UnityEngine.GameObject sqirelmask;
     public UnityEngine.GameObject bunnymask;
