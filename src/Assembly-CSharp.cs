@@ -519,7 +519,6 @@ public class Movement : UnityEngine.MonoBehaviour
         // The dash is locked for dashTime plus dashCooldown, 0.65 s with the defaults, and "is
         // dashing" stays true for that whole time.
         this.canDash = true;
-        yield break;
     }
     private void flip()
     {
